@@ -12,7 +12,7 @@ public class ChainedTrainRaycast : MonoBehaviour
 
 	void LevelComplete()
 	{
-
+		GameManager.instance.OnLevelCompleted();
 	}
 	
 	// Update is called once per frame

@@ -6,7 +6,11 @@ public class FeatureStep : MonoBehaviour
 	
 	public void SetDots(int _to)
     {
-
+        DisableAllDots();
+        for (int i = 0; i < _to; i++)
+        {
+            greenDots[i].SetActive(true);
+        }
     }
 
     public void DisableAllDots()

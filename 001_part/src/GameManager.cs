@@ -472,7 +472,7 @@ public class GameManager : MonoBehaviour
     }
     public void DisableAI()
     {
-        _LevelsHandler[0].DisableAI();
+        _LevelsHandler[currentLevel].DisableAI();
     }
     public void OnLevelCompleted()
     {
@@ -648,6 +648,7 @@ public class GameManager : MonoBehaviour
     #endregion
     void SetRotationOfPlane()
     {
+        rotateObj.transform.rotation = Quaternion.Euler(updownSlider.value * 45, 0, 0);
     }
 
 

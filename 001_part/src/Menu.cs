@@ -578,7 +578,7 @@ public class Menu : MonoBehaviour
       if (!JAllCalls.IsSignInFacebookCreditGet())
       {
         JAllCalls.SetIsSignInFacebookCreditGet("true");
-        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
+        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.facebookloginSucc);
         GameData.SetCoins(GameData.GetCoins() + 250);
       }
     }
@@ -735,7 +735,7 @@ public class Menu : MonoBehaviour
         for (int i = 0; i < 10; i++)
           GameData.SetPlayerLockTo("true", i);
         CheckPlayerDetail();
-        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllLevelPurchased);
+        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
         break;
       case 3:
         for (int i = 0; i < 50;i++)
@@ -745,7 +745,7 @@ public class Menu : MonoBehaviour
         {
           l.SetLock();
         }
-        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
+        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllLevelPurchased);
         break;
       case 4:
         GameData.SetCoins(GameData.GetCoins() + 50000);
