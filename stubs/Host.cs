@@ -163,7 +163,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 Exception inner = e is TargetInvocationException ? e.InnerException : e;
-                Debug.Log(inner.GetType().Name + ": " + inner.Message);
+                Debug.Log(inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace);
             }
         }
     }
