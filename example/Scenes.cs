@@ -30,7 +30,6 @@ public static class Scenes
         menu.loadingPage = Page("loadingPage", m, false);
         menu.step = Step("step", 10, menu.loadingPage.transform);
         menu.exitPage = Page("exitPage", m, false);
-        menu.storePage = Page("storePage", m, false);
         menu.title_Menu = Page("title_Menu", m);
         menu.playBtn_Menu = Page("playBtn_Menu", m);
         menu.settingsBtn = Page("settingsBtn", m);
@@ -42,7 +41,9 @@ public static class Scenes
         Add<Image>("MusicOnOff", menu.settingPage.transform).gameObject.AddComponent<MusicOnOff>();
         Add<Image>("SoundOnOff", menu.settingPage.transform).gameObject.AddComponent<SoundOnOff>();
 
-        // The level and vehicle panels wait off screen, to the right.
+        // The store and the level and vehicle panels wait off screen, to the right.
+        menu.storePage = Page("storePage", m, false);
+        menu.storePage.transform.position = new Vector3(2555, 0, 0);
         menu.panel_LS = Page("panel_LS", m, true);
         menu.panel_LS.transform.position = new Vector3(1424, 0, 0);
         menu.panel_PS = Page("panel_PS", m, true);
