@@ -14,7 +14,7 @@ public static class Program
         Scenes.Register();
         Application.quitting += () => quit = true;
         Application.LoadLevel("Menu");
-        Host.Run(0.02f);
+        Host.Run(0.04f);
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
             Execute(line);

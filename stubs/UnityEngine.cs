@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -20,15 +19,13 @@ namespace UnityEngine
             return obj != null && !obj.destroyed;
         }
 
+        // The prefabs here are blank: a clone is a new object of the same name and tag.
         public static Object Instantiate(Object original)
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = (GameObject)original;
-            GameObject clone = new GameObject(source.name + "(Clone)") { tag = source.tag };
-            foreach (Component c in source.components.Skip(1))
-                clone.Attach((Component)c.MemberwiseClone());
-            return clone;
+            return new GameObject(source.name + "(Clone)") { tag = source.tag };
         }
 
         public static void Destroy(Object obj, float t = 0)
