@@ -7,6 +7,8 @@ using UnityEngine;
 public class JAllCalls : MonoBehaviour
 {
     public static JAllCalls instance;
+    // Sign-in never connects here; only a test's own code sets this.
+    public bool isSignedIn;
 
     void Awake()
     {
@@ -160,12 +162,12 @@ public class JAllCalls : MonoBehaviour
 
     public bool IsConnectedWithGoogle()
     {
-        return false;
+        return isSignedIn;
     }
 
     public bool IsConnectedWithFacebook()
     {
-        return false;
+        return isSignedIn;
     }
 
     public void PurchaseItem(int itemNo)

@@ -206,9 +206,11 @@ public class InGameTests
     public void G12_IntroCam()
     {
         Play.Start("InGame", () => GameData.SetLevel(2));
+        Play.Find("MainCamera").transform.rotation = Quaternion.Euler(20, 0, 0);
         Play.Do("send IntroCam StartCounting", "wait 0.5");
         Assert.False(Play.Find("IntroCam").GetComponent<Animator>().enabled);
         Assert.InRange(Play.Find("IntroCam").transform.position.y, 6, 59);
+        Assert.InRange(Play.Find("IntroCam").transform.eulerAngles.x, 0.5f, 1);
         Play.Do("wait 0.6");
         Assert.Null(Play.Find("IntroCam"));
     }
@@ -227,6 +229,16 @@ public class InGameTests
         Assert.Equal(0, Play.Scale("levelcompletePage"));
         Play.Do("wait 2.5");
         Assert.Equal("2400", Play.Text("scoreTxt"));
+
+        // Turned off the world's forward axis, the train still sees the finish point ahead of it.
+        Play.Start("InGame", () => GameData.SetLevel(3));
+        train = Play.Find("ChainedTrain").transform;
+        train.rotation = Play.Find("ChainedTrainRaycast").transform.rotation = Quaternion.Euler(0, 90, 0);
+        Transform finish = Play.Find("ChainedTrainFinishPoint").transform;
+        finish.position = new Vector3(140, 0, 0);
+        finish.localScale = new Vector3(1, 10, 10);
+        Play.Do("wait 10");
+        Assert.InRange(train.position.x, 85, 95);
     }
 
     [Fact]

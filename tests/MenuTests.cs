@@ -130,6 +130,7 @@ public class MenuTests
         Assert.Null(Play.Find("buyBtn"));
         Play.Do("wait 0.3", "send Menu OnPrePlayer");
         Assert.NotNull(Play.Find("players9"));
+        Assert.Equal("1,00,000", Play.Text("buyText_PS"));
         Play.Do("wait 0.3", "send Menu OnNextPlayer");
         Assert.NotNull(Play.Find("players1"));
     }
@@ -276,7 +277,12 @@ public class MenuTests
         Assert.Equal("signInG", Play.Sprite("signGImage"));
         Assert.Equal(0, GameData.GetCoins());
         Menu.instance.OnCallBackSignWithFacebook();
+        Assert.Equal("signInFb", Play.Sprite("signFImage"));
+        Assert.Equal(0, GameData.GetCoins());
+        JAllCalls.instance.isSignedIn = true;
         Menu.instance.OnCallBackSignWithFacebook();
+        Menu.instance.OnCallBackSignWithFacebook();
+        Assert.Equal("signOutFb", Play.Sprite("signFImage"));
         Assert.Equal(250, GameData.GetCoins());
         Assert.Equal("You just reward 250 coins for first time login", Play.Text("destMTxt"));
     }

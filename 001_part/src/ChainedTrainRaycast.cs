@@ -3,6 +3,7 @@ using UnityEngine;
 public class ChainedTrainRaycast : MonoBehaviour 
 {
 	private float dist;
+	private bool isFinishCalled;
 	
 	// Use this for initialization
 	void Start () 
@@ -22,7 +23,7 @@ public class ChainedTrainRaycast : MonoBehaviour
 		Vector3 fwd = transform.TransformDirection(Vector3.forward) * dist;
 		Debug.DrawRay(transform.position, fwd, Color.green);
 
-		if (Physics.Raycast(transform.position, Vector3.forward, out hit,dist))
+		if (Physics.Raycast(transform.position, fwd, out hit,dist))
 		{
 			if(hit.collider.gameObject.name=="ChainedTrainStopper")
 			{
@@ -34,9 +35,10 @@ public class ChainedTrainRaycast : MonoBehaviour
 				transform.GetComponentInParent<ChainedTrainMovement>().isBrake=true;
 			}
 
-			if(hit.collider.gameObject.name=="ChainedTrainFinishPoint")
+			if(hit.collider.gameObject.name=="ChainedTrainFinishPoint" && !isFinishCalled)
 			{
 				transform.GetComponentInParent<ChainedTrainMovement>().isBrake=true;
+				isFinishCalled = true;
 				Invoke("LevelComplete",4.0f);
 			}
 		}

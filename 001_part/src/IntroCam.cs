@@ -18,7 +18,7 @@ public class IntroCam : MonoBehaviour {
 		GetComponent<Animator>().enabled=false;
 		
 			iTween.MoveTo(gameObject,iTween.Hash("x",mainCamT.position.x,"y",mainCamT.transform.position.y,"z",mainCamT.transform.position.z,"time",1,"delay",0,"easetype","bounce","onComplete","OnTweenComplete","oncompletetarget",gameObject));
-			iTween.RotateTo(gameObject,iTween.Hash("x",mainCamT.transform.rotation.x,"y",mainCamT.transform.rotation.y,"z",mainCamT.transform.rotation.z,"easetype",iTween.EaseType.easeInOutSine,"speed",1.3f,"islocal",true));
+			iTween.RotateTo(gameObject,iTween.Hash("x",mainCamT.transform.eulerAngles.x,"y",mainCamT.transform.eulerAngles.y,"z",mainCamT.transform.eulerAngles.z,"easetype",iTween.EaseType.easeInOutSine,"speed",1.3f,"islocal",true));
 	
 	}	
 	

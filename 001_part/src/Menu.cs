@@ -47,7 +47,7 @@ public class Menu : MonoBehaviour
   [HideInInspector]
   public int[] watchCount_Level = new int[]{0,2,3,3,3,4,4,4,4,5,5,5,6,6,6,7,7,7,8,8,9,9,9,10,10,10};
   int[] price = new int[]{ 0, 0,10000, 15000, 25000, 40000, 80000, 84000, 90000, 100000, 120000, 180000, 200000, 250000, 320000, 400000, 420000, 550000 };
-  string[] priceSt = new string[]{ "0", "0","10,000", "15,000", "25,000","40,000", "80,000","90000", "1,00,000", "1,20,000", "1,80,000", "2,00,000", "2,50,000", "3,20,000", "4,00,000", "4,20,000", "5,50,000" };
+  string[] priceSt = new string[]{ "0", "0","10,000", "15,000", "25,000","40,000", "80,000","84,000","90000", "1,00,000", "1,20,000", "1,80,000", "2,00,000", "2,50,000", "3,20,000", "4,00,000", "4,20,000", "5,50,000" };
   int[] accel    = new int[] {0,        5,         8,         12,        15,    18,           23,    5,        8,         12,        15,         18,         23,     5,        8,         12,        15,         18,  23, };
   int[] maxSpeed = new int[] {0,        12,        15,        18,        20,    21,           22,    20,       21,        22,        18,         20,         21,    22,        20,        21,        22, }; 
   int[] resistance = new int[] {0,       6,         5,         8,         12,    15,           16,   20,        16,        21,        22,          8,         12,    15,        16,        20,       16,          21, 22, };
@@ -574,17 +574,17 @@ public class Menu : MonoBehaviour
       if (JAllCalls.instance.IsConnectedWithFacebook())
       {
         signFImage.sprite = signOutFb;
+        if (!JAllCalls.IsSignInFacebookCreditGet())
+        {
+          JAllCalls.SetIsSignInFacebookCreditGet("true");
+          PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.facebookloginSucc);
+          GameData.SetCoins(GameData.GetCoins() + 250);
+        }
       }
-      if (!JAllCalls.IsSignInFacebookCreditGet())
+      else
       {
-        JAllCalls.SetIsSignInFacebookCreditGet("true");
-        PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.facebookloginSucc);
-        GameData.SetCoins(GameData.GetCoins() + 250);
+        signFImage.sprite = signInFb;
       }
-    }
-    else
-    {
-      signFImage.sprite = signInFb;
     }
   }
 
