@@ -4,10 +4,10 @@ public class CreatChain : MonoBehaviour {
 	public GameObject[] chains;
 	// Use this for initialization
 	void Start () {
-	AddConfiquarableJoint();
+	AddConfigurableJoint();
 	}
 	
-	void AddConfiquarableJoint()
+	void AddConfigurableJoint()
 	{
 		for(int i=0;i<chains.Length;i++)
 		{
