@@ -72,7 +72,7 @@ public static class Scenes
         game.gameObject.AddComponent<AudioSource>();
         game._LevelsHandler = new LevelHandler[17];
         game.skyBox = new Material[17];
-        for (int i = 0; i < 17; i++)
+        for (int i = 0; i < game._LevelsHandler.Length; i++)
         {
             LevelHandler level = game._LevelsHandler[i] = Add<LevelHandler>("_LevelsHandler" + i, g);
             level.gameObject.SetActive(false);
@@ -93,7 +93,7 @@ public static class Scenes
         finishPoint.localScale = new Vector3(10, 10, 1);
 
         game.playerAndAISet = new PlayerAndAISet[10];
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < game.playerAndAISet.Length; i++)
         {
             PlayerAndAISet set = game.playerAndAISet[i] = Add<PlayerAndAISet>("playerAndAISet" + i, g);
             set.gameObject.SetActive(false);
@@ -102,7 +102,7 @@ public static class Scenes
             set.playerController.gameObject.AddComponent<Collider>();
             set.playerController.gameObject.AddComponent<Rigidbody>();
             set._AI = new RCC_AICarController[2];
-            for (int a = 0; a < 2; a++)
+            for (int a = 0; a < set._AI.Length; a++)
             {
                 set._AI[a] = Add<RCC_AICarController>("_AI" + a, set.transform);
                 set._AI[a].gameObject.AddComponent<RCC_CarControllerV3>();
@@ -110,7 +110,7 @@ public static class Scenes
             }
             CreatChain chain = Add<CreatChain>("chain", set.transform);
             chain.chains = new GameObject[4];
-            for (int c = 0; c < 4; c++)
+            for (int c = 0; c < chain.chains.Length; c++)
                 chain.chains[c] = Add<Rigidbody>("chains" + c, chain.transform).gameObject;
             chain.chains[0].AddComponent<ChainPositioner>().fixTo = set.playerController.transform;
         }

@@ -23,7 +23,7 @@ public class ComponentTests
         Play.Start("InGame", () => GameData.SetLevel(2));
         Play.Do("wait 3.1");
         string[] methods = { "OnPressed", "OnNormal", "OnDisabled", "OnOver" }, sprites = { "pressed", "normal", "disable", "Onver" };
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < methods.Length; i++)
         {
             Play.Do("send pauseBtn " + methods[i]);
             Assert.Equal(sprites[i], Play.Sprite("pauseBtn"));
